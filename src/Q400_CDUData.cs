@@ -1,4 +1,4 @@
-using Q400_Entities;
+using static FSConnectorEntities.Q400_Entities;
 using System;
 using System.Runtime.InteropServices;
 

@@ -234,7 +234,7 @@ namespace FSConnectorEntities.IO {
             }
 
             // The caller turns this throw into an ErrorResponse for the sender.
-            if (response.ResponseType == ResponseType.Undefined) {
+            if (response.ResponseType == ResponseType.Uninitialized) {
                 throw new ApplicationException("Invalid ResponseType on Object: " + response.GetType().FullName);
             }
 
