@@ -168,8 +168,8 @@ namespace FSConnectorEntities
         {
             get
             {
-                // Not wrapped, so results can fall below 0 or exceed 360.
-                return TrackTrueDegrees - MagVar;
+                // Wrapped like TrackTrueDegrees, so the bearing stays in 0 to 360 across north.
+                return (TrackTrueDegrees - MagVar + 360) % 360;
             }
         }
 
