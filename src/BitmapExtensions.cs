@@ -64,11 +64,11 @@ namespace FSConnectorEntities
         }
 
         /// <summary>
-        /// Returns the same instance; callers share one bitmap.
+        /// Returns a new bitmap object with the same contents, made by Bitmap.Clone.
         /// </summary>
         public static Bitmap ShallowCopy(this Bitmap source)
         {
-            return source;
+            return (Bitmap)source.Clone();
         }
 
         /// <summary>
