@@ -60,6 +60,7 @@ namespace FSConnectorEntities
                     try
                     {
                         p = Marshal.AllocHGlobal(size);
+                        Marshal.Copy(new byte[size], 0, p, size);
 
                         object obj = Marshal.PtrToStructure(p, type);
                         return (FMCInterfaceType)obj;
@@ -113,6 +114,7 @@ namespace FSConnectorEntities
                     try
                     {
                         p = Marshal.AllocHGlobal(size);
+                        Marshal.Copy(new byte[size], 0, p, size);
 
                         object obj = Marshal.PtrToStructure(p, type);
                         return (FMCCoursorsType)obj;
