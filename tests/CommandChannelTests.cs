@@ -1,4 +1,4 @@
-using FSConnectorEntities;
+using System;
 using FSConnectorEntities.IO;
 using Xunit;
 
@@ -10,11 +10,21 @@ namespace FSConnectorEntities.Tests
     /// </summary>
     public class CommandChannelTests
     {
+        static CommandServer OpenHost()
+        {
+            return new CommandServer(FSConnectorConstants.aviaServerCommandServerName, FSConnectorConstants.aviaServerFSProxyCommandServerName);
+        }
+
+        static CommandServer OpenTool()
+        {
+            return new CommandServer(FSConnectorConstants.aviaServerFSProxyCommandServerName, FSConnectorConstants.aviaServerCommandServerName);
+        }
+
         [Fact]
         public void GetStatus_ComesBackFromTheHostSide()
         {
-            using (var host = new CommandServer(FSConnectorConstants.aviaServerCommandServerName, FSConnectorConstants.aviaServerFSProxyCommandServerName))
-            using (var tool = new CommandServer(FSConnectorConstants.aviaServerFSProxyCommandServerName, FSConnectorConstants.aviaServerCommandServerName))
+            using (var host = OpenHost())
+            using (var tool = OpenTool())
             {
                 host.CommandReceived += (s, e) =>
                 {
@@ -29,6 +39,106 @@ namespace FSConnectorEntities.Tests
                 Assert.True(response.Status.Connected);
                 Assert.True(response.Status.AircraftSupported);
                 Assert.Equal("Connected to PMDG 747", response.Status.StatusText);
+            }
+        }
+
+        [Fact]
+        public void TestCallback_HostCallsTheToolBackWhileHandlingTheCall()
+        {
+            using (var host = OpenHost())
+            using (var tool = OpenTool())
+            {
+                InvokeMethodCommand received = null;
+                host.CommandReceived += (s, e) =>
+                {
+                    received = (InvokeMethodCommand)e.Command;
+                    var callbackResponse = host.SendCommand(new InvokeCallbackCommand(CallbackName.LogMessage, "ping", 7));
+                    e.Response = new SucceededResponse(((SucceededResponse)callbackResponse).Succeeded);
+                };
+                InvokeCallbackCommand callback = null;
+                tool.CommandReceived += (s, e) =>
+                {
+                    callback = (InvokeCallbackCommand)e.Command;
+                    e.Response = new SucceededResponse(true);
+                };
+
+                var response = tool.SendCommand(new InvokeMethodCommand(MethodName.TestCallback, 3.5f));
+
+                Assert.True(Assert.IsType<SucceededResponse>(response).Succeeded);
+                Assert.Equal(MethodName.TestCallback, received.Method);
+                Assert.Equal(new object[] { 3.5f }, received.Parameters);
+                Assert.Equal(CallbackName.LogMessage, callback.Method);
+                Assert.Equal(new object[] { "ping", 7 }, callback.Parameters);
+            }
+        }
+
+        [Fact]
+        public void NoResponseSet_GivesStandardResponse()
+        {
+            using (var host = OpenHost())
+            using (var tool = OpenTool())
+            {
+                host.CommandReceived += (s, e) => { };
+
+                Assert.IsType<StandardResponse>(tool.SendCommand(new InvokeMethodCommand(MethodName.KeepAlive)));
+            }
+        }
+    }
+
+    /// <summary>
+    /// Error paths of the channel, each on names of its own.
+    /// </summary>
+    public class CommandChannelErrorTests
+    {
+        class UntypedResponse : BaseResponse
+        {
+        }
+
+        [Fact]
+        public void HandlerThatThrows_ReachesTheSenderAndOnException()
+        {
+            using (var host = new CommandServer("ThrowHost", "ThrowTool"))
+            using (var tool = new CommandServer("ThrowTool", "ThrowHost"))
+            {
+                Exception reported = null;
+                host.OnException += (s, e) => reported = e;
+                host.CommandReceived += (s, e) => { throw new InvalidOperationException("No simulator"); };
+
+                var exception = Assert.Throws<ApplicationException>(() => tool.SendCommand(new InvokeMethodCommand(MethodName.TryConnect)));
+
+                Assert.StartsWith("No simulator", exception.Message);
+                Assert.IsType<InvalidOperationException>(reported);
+            }
+        }
+
+        [Fact]
+        public void ResponseWithoutResponseType_IsRefused()
+        {
+            using (var host = new CommandServer("UntypedHost", "UntypedTool"))
+            using (var tool = new CommandServer("UntypedTool", "UntypedHost"))
+            {
+                host.CommandReceived += (s, e) => e.Response = new UntypedResponse();
+
+                var exception = Assert.Throws<ApplicationException>(() => tool.SendCommand(new InvokeMethodCommand(MethodName.GetStatus)));
+
+                Assert.StartsWith("Invalid ResponseType on Object", exception.Message);
+            }
+        }
+
+        [Fact]
+        public void WithNoCounterpart_SendCommandTimesOut()
+        {
+            var host = new CommandServer("GoneHost", "GoneTool");
+            using (var tool = new CommandServer("GoneTool", "GoneHost"))
+            {
+                host.CommandReceived += (s, e) => e.Response = new SucceededResponse(true);
+                tool.CommandResponseTimeOut = 200;
+                Assert.IsType<SucceededResponse>(tool.SendCommand(new InvokeMethodCommand(MethodName.KeepAlive)));
+
+                host.Dispose();
+
+                var exception = Assert.Throws<ApplicationException>(() => tool.SendCommand(new InvokeMethodCommand(MethodName.KeepAlive)));
+                Assert.Equal("No response in SendCommand!", exception.Message);
             }
         }
     }
