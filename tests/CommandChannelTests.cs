@@ -12,12 +12,12 @@ namespace FSConnectorEntities.Tests
     {
         static CommandServer OpenHost()
         {
-            return new CommandServer(FSConnectorConstants.aviaServerCommandServerName, FSConnectorConstants.aviaServerFSProxyCommandServerName);
+            return new CommandServer(FSConnectorConstants.aviaServerFSProxyCommandServerName, FSConnectorConstants.aviaServerCommandServerName);
         }
 
         static CommandServer OpenTool()
         {
-            return new CommandServer(FSConnectorConstants.aviaServerFSProxyCommandServerName, FSConnectorConstants.aviaServerCommandServerName);
+            return new CommandServer(FSConnectorConstants.aviaServerCommandServerName, FSConnectorConstants.aviaServerFSProxyCommandServerName);
         }
 
         [Fact]
