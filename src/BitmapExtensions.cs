@@ -18,11 +18,15 @@ namespace FSConnectorEntities
         /// <summary>
         /// Returns true only when pixel format, physical size, stride and every byte of the locked
         /// buffers match. Both bitmaps are locked read-only for the duration, so neither may
-        /// already be locked.
+        /// already be locked. A bitmap is equal to itself without being locked.
         /// </summary>
         public static bool EqualsContents(this Bitmap bmp1, Bitmap other)
         {
             bool result = false;
+            if (ReferenceEquals(bmp1, other))
+            {
+                return true;
+            }
             if (bmp1.PixelFormat != other.PixelFormat)
             {
                 return false;

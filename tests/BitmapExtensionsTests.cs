@@ -26,6 +26,7 @@ namespace FSConnectorEntities.Tests
                 otherPixel.SetPixel(2, 0, Color.Green);
 
                 Assert.True(bmp.EqualsContents(same));
+                Assert.True(bmp.EqualsContents(bmp));
                 Assert.False(bmp.EqualsContents(otherPixel));
                 Assert.False(bmp.EqualsContents(otherSize));
                 Assert.False(bmp.EqualsContents(otherFormat));

@@ -1,4 +1,6 @@
 using System;
+using System.Threading;
+using System.Threading.Tasks;
 using FSConnectorEntities.IO;
 using Xunit;
 
@@ -122,6 +124,62 @@ namespace FSConnectorEntities.Tests
                 var exception = Assert.Throws<ApplicationException>(() => tool.SendCommand(new InvokeMethodCommand(MethodName.GetStatus)));
 
                 Assert.StartsWith("Invalid ResponseType on Object", exception.Message);
+            }
+        }
+
+        [Fact]
+        public void ReplyAfterTheTimeout_IsNotTakenForTheNextResponse()
+        {
+            using (var host = new CommandServer("LateHost", "LateTool"))
+            using (var tool = new CommandServer("LateTool", "LateHost"))
+            using (var gate = new ManualResetEventSlim())
+            {
+                host.CommandReceived += (s, e) =>
+                {
+                    if (((InvokeMethodCommand)e.Command).Method == MethodName.TryConnect)
+                    {
+                        gate.Wait();
+                        e.Response = new SucceededResponse(false);
+                    }
+                    else
+                    {
+                        Thread.Sleep(50);
+                        e.Response = new GetStatusResponse(new ConnectionStatus { StatusText = "No simulator" });
+                    }
+                };
+                tool.CommandResponseTimeOut = 200;
+                Assert.Throws<ApplicationException>(() => tool.SendCommand(new InvokeMethodCommand(MethodName.TryConnect)));
+                gate.Set();
+                Thread.Sleep(300);
+
+                var response = tool.SendCommand(new InvokeMethodCommand(MethodName.GetStatus));
+
+                Assert.Equal("No simulator", Assert.IsType<GetStatusResponse>(response).Status.StatusText);
+            }
+        }
+
+        [Fact]
+        public async Task BothSidesSendingAtOnce_EachGetsItsOwnResponse()
+        {
+            using (var host = new CommandServer("BusyHost", "BusyTool"))
+            using (var tool = new CommandServer("BusyTool", "BusyHost"))
+            {
+                host.CommandReceived += (s, e) => e.Response = new SucceededResponse(true);
+                tool.CommandReceived += (s, e) => e.Response = new GetStatusResponse(new ConnectionStatus { StatusText = "tool" });
+                host.CommandResponseTimeOut = tool.CommandResponseTimeOut = 2000;
+
+                var callbacks = Task.Run(() =>
+                {
+                    for (int i = 0; i < 300; i++)
+                    {
+                        Assert.IsType<GetStatusResponse>(host.SendCommand(new InvokeCallbackCommand(CallbackName.LogMessage, "ping")));
+                    }
+                });
+                for (int i = 0; i < 300; i++)
+                {
+                    Assert.IsType<SucceededResponse>(tool.SendCommand(new InvokeMethodCommand(MethodName.KeepAlive)));
+                }
+                await callbacks;
             }
         }
 

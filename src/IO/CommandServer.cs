@@ -19,7 +19,8 @@ namespace FSConnectorEntities.IO {
         EventWaitHandle eventSenderResponseReceived;
 
         /// <summary>
-        /// 100 × 1024 × 1024 bytes per map. Every message starts at offset 0 of its view.
+        /// 100 × 1024 × 1024 bytes per map. Commands start at MAPOFFSETWRITE of the sender's view and
+        /// responses at MAPOFFSETREAD, so a reply and an outgoing command do not overwrite each other.
         /// </summary>
         const int OVERALLMAPSIZE = 104857600;
         const int MAXMESSAGESIZE = 52428800;
@@ -48,6 +49,7 @@ namespace FSConnectorEntities.IO {
 
         object lockSendCommand = new object();
         object lockReceiver = new object();
+        object lockSenderStream = new object();
 
         AutoResetEvent eventDisposing = new AutoResetEvent(false);
         AutoResetEvent eventThreadEnded = new AutoResetEvent(false);
@@ -120,6 +122,12 @@ namespace FSConnectorEntities.IO {
                 streamReceiver.Dispose();
                 fileSender.Dispose();
                 fileReceiver.Dispose();
+                eventSenderCommandSent.Dispose();
+                eventReceiverCommandReceived.Dispose();
+                eventReceiverResponseSent.Dispose();
+                eventSenderResponseReceived.Dispose();
+                eventDisposing.Dispose();
+                eventThreadEnded.Dispose();
             }
         }
         #endregion
@@ -130,13 +138,18 @@ namespace FSConnectorEntities.IO {
         /// </summary>
         public BaseResponse SendCommand(BaseCommand command) {
             byte[] outbuffer = command.Serialize();
-            // Holds one command in flight per instance. Every message starts at offset 0 of the
-            // sender file, and the response event does not say which request it answers.
+            // Holds one command in flight per instance. Every command starts at MAPOFFSETWRITE of
+            // the sender file, and the response event does not say which request it answers.
             lock (lockSendCommand) {
-                streamSender.Seek(0, System.IO.SeekOrigin.Begin);
+                // The receive thread writes replies to the same stream, so seek and write go together.
+                lock (lockSenderStream) {
+                    streamSender.Seek(MAPOFFSETWRITE, System.IO.SeekOrigin.Begin);
 
-                //Write data
-                WriteData(streamSender, outbuffer);
+                    //Write data
+                    WriteData(streamSender, outbuffer);
+                }
+                // A reply that came after an earlier timeout must not be taken for this one.
+                eventSenderResponseReceived.Reset();
                 eventSenderCommandSent.Set();
 
                 // The timeout is in milliseconds. A value of -1 waits without limit and 0 only
@@ -150,7 +163,7 @@ namespace FSConnectorEntities.IO {
                 // The receive thread also moves the receiver stream's position, so reads of that
                 // stream go through this lock.
                 lock(lockReceiver) {
-                    streamReceiver.Seek(0, System.IO.SeekOrigin.Begin);
+                    streamReceiver.Seek(MAPOFFSETREAD, System.IO.SeekOrigin.Begin);
                     outbuffer = ReadData(streamReceiver);
 
                     var responseobject = BaseResponse.Deserialize(outbuffer);
@@ -182,7 +195,7 @@ namespace FSConnectorEntities.IO {
                 }
 
                 lock(lockReceiver) {
-                    streamReceiver.Seek(0, System.IO.SeekOrigin.Begin);
+                    streamReceiver.Seek(MAPOFFSETWRITE, System.IO.SeekOrigin.Begin);
                     // A read or deserialize failure leaves the loop and is reported through
                     // OnException. Later commands are then not answered.
                     byte[] outbuffer = ReadData(streamReceiver);
@@ -200,11 +213,13 @@ namespace FSConnectorEntities.IO {
                     }
 
                     //Send the response back
-                    streamSender.Seek(0, System.IO.SeekOrigin.Begin);
-                    outbuffer = response.Serialize();
+                    lock (lockSenderStream) {
+                        streamSender.Seek(MAPOFFSETREAD, System.IO.SeekOrigin.Begin);
+                        outbuffer = response.Serialize();
 
-                    //Write result
-                    WriteData(streamSender, outbuffer);
+                        //Write result
+                        WriteData(streamSender, outbuffer);
+                    }
                 }
                 // Signaled only after the whole reply is written, so the counterpart never reads a
                 // partial message.
@@ -251,8 +266,8 @@ namespace FSConnectorEntities.IO {
             }
 
             int size = BitConverter.ToInt32(sizeBuffer, 0);
-            // In the 104857600-byte view, at most 104857596 payload bytes can follow the 4-byte
-            // prefix, so a larger or negative prefix is rejected before allocating.
+            // A prefix that is negative or larger than what is left of the view after it is
+            // rejected before allocating.
             if (size < 0 || size > stream.Length - stream.Position) {
                 throw new ApplicationException("Invalid data size in stream!");
             }
