@@ -143,6 +143,7 @@ namespace FSConnectorEntities.Tests
                     }
                     else
                     {
+                        // Slow enough that a stale reply, if taken, is read before this one.
                         Thread.Sleep(50);
                         e.Response = new GetStatusResponse(new ConnectionStatus { StatusText = "No simulator" });
                     }
