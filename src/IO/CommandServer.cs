@@ -199,14 +199,14 @@ namespace FSConnectorEntities.IO {
                     // A read or deserialize failure leaves the loop and is reported through
                     // OnException. Later commands are then not answered.
                     byte[] outbuffer = ReadData(streamReceiver);
-                    var responseObject = BaseCommand.Deserialize(outbuffer);
+                    var command = BaseCommand.Deserialize(outbuffer);
 
                     //Default response, replaced by the subscriber's response
                     BaseResponse response = new StandardResponse();
                     // A handler exception becomes an ErrorResponse, so the sender gets an answer
                     // instead of running into its timeout.
                     try {
-                        response = ForwardCommand(responseObject);
+                        response = ForwardCommand(command);
                     } catch (Exception exp) {
                         response = new ErrorResponse { ErrorMessage = exp.Message, StackTrace = exp.StackTrace };
                         ForwardException(exp);
