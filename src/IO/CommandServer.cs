@@ -25,7 +25,7 @@ namespace FSConnectorEntities.IO {
         const int OVERALLMAPSIZE = 104857600;
         const int MAXMESSAGESIZE = 52428800;
         const int MAPOFFSETWRITE = 0;
-        const int MAPOFFSETREAD = 52428800;
+        const int MAPOFFSETREAD = MAXMESSAGESIZE;
 
         bool isDisposed;
 
