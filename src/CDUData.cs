@@ -436,19 +436,11 @@ namespace FSConnectorEntities
             }
             if (DUImageRawData != null)
             {
-                hasPropsEqual &= false;
-                if (!hasPropsEqual)
-                {
-                    return false;
-                }
+                return false;
             }
             if (Q400_Data != null)
             {
-                hasPropsEqual &= false;
-                if (!hasPropsEqual)
-                {
-                    return false;
-                }
+                return false;
             }
             for (var i = 0; i < Cells.Length && hasPropsEqual; i++)
             {
