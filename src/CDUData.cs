@@ -140,11 +140,9 @@ namespace FSConnectorEntities
                 {
                     // Each cell is written as 4 bytes: color, symbol (2 bytes), flags. This order
                     // differs from the struct's field order and must match the reader.
-                    var buff = new byte[] { cell.Color };
-                    buffers.Add(buff);
+                    buffers.Add(new byte[] { cell.Color });
                     buffers.Add(BitConverter.GetBytes(cell.Symbol));
-                    buff = new byte[] { cell.Flags };
-                    buffers.Add(buff);
+                    buffers.Add(new byte[] { cell.Flags });
                 }
 
             }
@@ -237,8 +235,7 @@ namespace FSConnectorEntities
                 duData.Cells = new CDUCell[nCells];
                 for (var i = 0; i < nCells; i++)
                 {
-                    var cell = new CDUCell();
-                    duData.Cells[i] = cell;
+                    duData.Cells[i] = new CDUCell();
                     duData.Cells[i].Color = data[idx];
                     idx += 1;
                     duData.Cells[i].Symbol = BitConverter.ToUInt16(data, idx);
