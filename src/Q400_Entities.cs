@@ -62,8 +62,7 @@ namespace FSConnectorEntities
                         p = Marshal.AllocHGlobal(size);
                         Marshal.Copy(new byte[size], 0, p, size);
 
-                        object obj = Marshal.PtrToStructure(p, type);
-                        return (FMCInterfaceType)obj;
+                        return (FMCInterfaceType)Marshal.PtrToStructure(p, type);
                     }
                     finally
                     {
@@ -116,8 +115,7 @@ namespace FSConnectorEntities
                         p = Marshal.AllocHGlobal(size);
                         Marshal.Copy(new byte[size], 0, p, size);
 
-                        object obj = Marshal.PtrToStructure(p, type);
-                        return (FMCCoursorsType)obj;
+                        return (FMCCoursorsType)Marshal.PtrToStructure(p, type);
                     }
                     finally
                     {
