@@ -115,11 +115,11 @@ namespace FSConnectorEntities.IO
                 // Layout is the tag, an Int32 count, then count Int32 values; for example [5,7]
                 // takes 4+4+8 = 16 bytes.
                 retVal.Add(BitConverter.GetBytes((int)ParameterType.ListOfInt32));
-                var list = ((List<Int32>)item);
+                var list = (List<Int32>)item;
                 retVal.Add(BitConverter.GetBytes(list.Count));
                 foreach (var elem in list)
                 {
-                    retVal.Add(BitConverter.GetBytes((Int32)elem));
+                    retVal.Add(BitConverter.GetBytes(elem));
                 }
             }
             else if (item is List<String>)
