@@ -26,10 +26,10 @@ namespace FSConnectorEntities
         /// Setting both values marks both flags true; the single-value overloads below leave the
         /// other flag false.
         /// </summary>
-        public Q400_CDUData(ref FMCInterfaceType fmcInterfaceType, ref FMCCoursorsType fmsCoursorLocationType)
+        public Q400_CDUData(ref FMCInterfaceType fmcInterfaceType, ref FMCCoursorsType fmcCoursorsType)
         {
             this.FMCInterfaceType = fmcInterfaceType;
-            this.FMCCoursorsType = fmsCoursorLocationType;
+            this.FMCCoursorsType = fmcCoursorsType;
             this.IsFMCInterfaceTypeSet = true;
             this.IsFMCCoursorsTypeSet = true;
         }
@@ -43,9 +43,9 @@ namespace FSConnectorEntities
             this.IsFMCInterfaceTypeSet = true;
         }
 
-        public Q400_CDUData(ref FMCCoursorsType fmsCoursorLocationType)
+        public Q400_CDUData(ref FMCCoursorsType fmcCoursorsType)
         {
-            this.FMCCoursorsType = fmsCoursorLocationType;
+            this.FMCCoursorsType = fmcCoursorsType;
             this.IsFMCCoursorsTypeSet = true;
         }
     }
