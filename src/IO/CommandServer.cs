@@ -213,9 +213,9 @@ namespace FSConnectorEntities.IO {
                     }
 
                     //Send the response back
+                    outbuffer = response.Serialize();
                     lock (lockSenderStream) {
                         streamSender.Seek(MAPOFFSETREAD, System.IO.SeekOrigin.Begin);
-                        outbuffer = response.Serialize();
 
                         //Write result
                         WriteData(streamSender, outbuffer);
